@@ -79,13 +79,13 @@ public class Song
 		int noteCount=0;
 		for(int i=0;i<notes.Length;i++)
 		{
-			// The count must match the fill loop below: a pair counts twice, and a plain "0" rest
-			// counts as nothing.
+			// The count must match the fill loop below: a pair counts twice, and a rest of any
+			// length counts as nothing.
 			if(notes[i].Length>0)
 				if(notes[i].Contains("_"))
 				noteCount+=2;
 			else
-			if(notes[i] !="0")
+			if(notes[i].Split(':')[0] !="0")
 				noteCount++;
 		}
 		

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class PianoGame : MonoBehaviour {
+	public enum PianoMode { Play }
+}

@@ -1,0 +1,45 @@
+// Stand-in for UnityEngine's value types (Vector2, Vector3, Color): only the members the game's
+// scripts and the other stand-ins use.
+namespace UnityEngine
+{
+    public struct Vector2
+    {
+        public float x, y;
+        public static Vector2 zero => new Vector2(0, 0);
+
+        public Vector2(float x, float y) { this.x = x; this.y = y; }
+
+        public static bool operator ==(Vector2 a, Vector2 b) => a.x == b.x && a.y == b.y;
+        public static bool operator !=(Vector2 a, Vector2 b) => !(a == b);
+        public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
+        public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
+        public override bool Equals(object other) => other is Vector2 v && this == v;
+        public override int GetHashCode() => (x, y).GetHashCode();
+    }
+
+    public struct Vector3
+    {
+        public float x, y, z;
+        public static Vector3 zero => new Vector3(0, 0, 0);
+        public static Vector3 one => new Vector3(1, 1, 1);
+
+        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+
+        public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
+        public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
+        public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
+        public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
+        public static bool operator ==(Vector3 a, Vector3 b) => a.x == b.x && a.y == b.y && a.z == b.z;
+        public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
+        public override bool Equals(object other) => other is Vector3 v && this == v;
+        public override int GetHashCode() => (x, y, z).GetHashCode();
+    }
+
+    public struct Color
+    {
+        public float r, g, b, a;
+        public static Color white => new Color(1, 1, 1);
+
+        public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
+    }
+}
