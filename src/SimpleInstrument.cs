@@ -18,14 +18,14 @@ public class SimpleInstrument : MonoBehaviour {
 		void Start () {
 			// Only near a 16:10 screen (width/height within 0.1 of 1.6) with eight keys is the
 			// layout shrunk and shifted left; the first key moves 55 units, the rest 60.
-			if(Mathf.Abs(((float)Screen.width/(float)Screen.height)-1.6f)<0.1  && keys.Length==8){
+			if(Mathf.Abs((Screen.width/(float)Screen.height)-1.6f)<0.1  && keys.Length==8){
 				Debug.Log("drum");
 				GameObject.Find("Image").transform.localScale=new Vector3(0.98f,0.97f,0.97f);
 				GameObject.Find("Image").transform.localPosition=
 					new Vector3(GameObject.Find("Image").transform.localPosition.x-50,
 								GameObject.Find("Image").transform.localPosition.y,
 								0);
-				for(int i=0;i<8;i++){
+				for(int i=0;i<keys.Length;i++){
 					keys[i].transform.localScale=new Vector3(0.97f,0.97f,0.97f);
 					if(i==0){
 						keys[i].transform.localPosition=
@@ -56,22 +56,22 @@ public class SimpleInstrument : MonoBehaviour {
 			lastBackKey = Input.GetKey(KeyCode.Escape);
 			
 			
-			int toucheCount = 0;
-			Vector2 toucheVector = Vector2.zero;
+			int touchCount = 0;
+			Vector2 touchPosition = Vector2.zero;
 			if (Input.touchCount > 0){
-				toucheVector = Input.GetTouch(0).position;
-				toucheCount = Input.touchCount;
+				touchPosition = Input.GetTouch(0).position;
+				touchCount = Input.touchCount;
 
 			}else if(Input.GetMouseButtonDown(0)){
-				toucheVector = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
-				toucheCount = 1;
+				touchPosition = new Vector2(Input.mousePosition.x,Input.mousePosition.y);
+				touchCount = 1;
 			}
 			// A new touch or click after a frame with no touch plays the hit key even if it is
 			// already the current key.
-			if(toucheVector!=Vector2.zero && lastTouchCount==0){
-				Vector2 horizonWorld = Camera.allCameras[0].ScreenToWorldPoint(toucheVector);
+			if(touchPosition!=Vector2.zero && lastTouchCount==0){
+				Vector2 worldPoint = Camera.allCameras[0].ScreenToWorldPoint(touchPosition);
 				//发射射线
-				RaycastHit2D hit = Physics2D.Raycast(horizonWorld, Vector2.zero);
+				RaycastHit2D hit = Physics2D.Raycast(worldPoint, Vector2.zero);
 				if(hit){
 					for(int i=0;i<keys.Length;i++){
 						if(hit.transform.gameObject == keys[i]){
@@ -86,10 +86,10 @@ public class SimpleInstrument : MonoBehaviour {
 					}
 					
 				}
-			}else if(toucheVector!=Vector2.zero && lastTouchCount !=0){
-				Vector2 horizonWorld = Camera.allCameras[0].ScreenToWorldPoint(toucheVector);
+			}else if(touchPosition!=Vector2.zero && lastTouchCount !=0){
+				Vector2 worldPoint = Camera.allCameras[0].ScreenToWorldPoint(touchPosition);
 				//发射射线
-				RaycastHit2D hit = Physics2D.Raycast(horizonWorld, Vector2.zero);
+				RaycastHit2D hit = Physics2D.Raycast(worldPoint, Vector2.zero);
 				lastTouchCount = Input.touchCount;
 
 				if(hit){
@@ -116,7 +116,7 @@ public class SimpleInstrument : MonoBehaviour {
 			}
 			// Mouse input sets the count only on the press frame, so every click counts as a fresh
 			// touch.
-			lastTouchCount = toucheCount;
+			lastTouchCount = touchCount;
 		}
 
 
