@@ -36,40 +36,40 @@ public class SoundButtonEvent : MonoBehaviour {
 	public void PlayClip(string name)
 	{
 		//音符显示出来
-		GameObject test= SoundsGamePlay.instance.objects[menu.SoundType];
-		int ran= Random.Range(-50,50);
-		// Range on int excludes the upper bound, so ran2 lies in 0 to 8.
-		int ran2 = Random.Range(0,9);
+		GameObject board= SoundsGamePlay.instance.objects[menu.SoundType];
+		int offsetX= Random.Range(-50,50);
+		// Range on int excludes the upper bound, so noteIndex lies in 0 to 8.
+		int noteIndex = Random.Range(0,9);
 
-		GameObject note = (GameObject)Instantiate(Resources.Load("prefabs/Note") as GameObject);
-		note.transform.parent=test.transform.GetChild(0);
-		if(ran2<9){
-			note.transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite=SoundsGamePlay.instance.notas[ran2];
+		GameObject note = Instantiate(Resources.Load("prefabs/Note") as GameObject);
+		note.transform.parent=board.transform.GetChild(0);
+		if(noteIndex<9){
+			note.transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite=SoundsGamePlay.instance.notas[noteIndex];
 		}else{
 			note.transform.GetChild(0).GetComponent<UnityEngine.UI.Image>().sprite=SoundsGamePlay.instance.notas[0];
 		}
-		float scale=test.transform.GetChild(0).localScale.x;
+		float scale=board.transform.GetChild(0).localScale.x;
 		// Cancels the parent scale so the note keeps its own size on scaled boards.
 		scale=1/scale;
-		foreach(Transform trans in test.transform.GetChild(0))
+		foreach(Transform trans in board.transform.GetChild(0))
 		{
 			if (trans.gameObject.name==name)
 			{
-				note.transform.localPosition=trans.transform.localPosition;
+				note.transform.localPosition=trans.localPosition;
 				note.transform.localScale=new Vector3(scale,scale,scale);
 			}
 		}
 
 		//音符飘上去，变小，消失
-		iTween.MoveBy(note,iTween.Hash("x",ran,"y",250*(Screen.height/1080f),"time",1f,"easeType",iTween.EaseType.easeInOutCirc, "delay", .1));
+		iTween.MoveBy(note,iTween.Hash("x",offsetX,"y",250*(Screen.height/1080f),"time",1f,"easeType",iTween.EaseType.easeInOutCirc, "delay", .1));
 		iTween.ScaleTo(note,new Vector3(scale*0.3f,scale*0.3f,scale*0.3f),1.0f);
 		// Destroyed just after the one-second tweens end.
 		Destroy(note,1.1f);
 
 
 		// The clip path is built from the mode folder, the language folder and the button name.
-		string audioURL="Sounds/"+SoundsGamePlay.mode+"/"+((SoundsGamePlay.languageMode==1)?"CH":"ENG")+"/"+name;
-		JigsawPro.AudioClips.instance.BlocksSFX(audioURL);
+		string clipPath="Sounds/"+SoundsGamePlay.mode+"/"+((SoundsGamePlay.languageMode==1)?"CH":"ENG")+"/"+name;
+		JigsawPro.AudioClips.instance.BlocksSFX(clipPath);
 	}
 	public void SetLanguareMode(int type)
 	{
