@@ -47,7 +47,7 @@ public class SuccessEfect : MonoBehaviour {
 			if (index == 0) {
 				StartCoroutine (BallonMove (i));
 			} else if (index == 1) {
-				StartCoroutine (BubblenMove (i));
+				StartCoroutine (BubbleMove (i));
 			} else {
 				StartCoroutine (RocketMove (i));
 			}
@@ -57,9 +57,9 @@ public class SuccessEfect : MonoBehaviour {
 	IEnumerator BallonMove(int num){
 		// Wave num starts num seconds after the call, so the waves start at 0, 1, ... 6 seconds.
 		yield return new WaitForSeconds (num * 1f);
-		GameObject ballonClone = (GameObject)Instantiate(ballonPrefb);
+		GameObject ballonClone = Instantiate(ballonPrefb);
 		ballonClone.name = "HotBallon0";
-		ballonClone.transform.SetParent(Canvas.transform.transform,false);
+		ballonClone.transform.SetParent(Canvas.transform,false);
 		// The spawn is below the canvas at a random local x in [-800, 800). z comes from
 		// ballonPrefb's world z, so that field must be assigned even in bubble and rocket mode.
 		ballonClone.transform.localPosition = new Vector3(Random.Range(-800,800),-600,ballonPrefb.transform.position.z);
@@ -69,45 +69,44 @@ public class SuccessEfect : MonoBehaviour {
 		// 1620. This balloon takes 45 s, slower than the other two at 30 s.
 		iTween.MoveTo(ballonClone,new Vector3(ballonClone.transform.position.x+100,Screen.height/2 * 3,ballonClone.transform.position.z),45);
 
-		ballonClone = (GameObject)Instantiate(blueBallonPrefb);
+		ballonClone = Instantiate(blueBallonPrefb);
 		ballonClone.name = "HotBallon1";
-		ballonClone.transform.SetParent(Canvas.transform.transform,false);
+		ballonClone.transform.SetParent(Canvas.transform,false);
 		ballonClone.transform.localPosition = new Vector3(Random.Range(-800,800),-600,ballonPrefb.transform.position.z);
 		ballonClone.transform.localScale = new Vector3 (1f, 1f, 1f);
 		iTween.MoveTo(ballonClone,new Vector3(ballonClone.transform.position.x-100,Screen.height/2 * 3,ballonClone.transform.position.z),30);
 
-		ballonClone = (GameObject)Instantiate(purpleBallonPrefb);
+		ballonClone = Instantiate(purpleBallonPrefb);
 		ballonClone.name = "HotBallon2";
-		ballonClone.transform.SetParent(Canvas.transform.transform,false);
+		ballonClone.transform.SetParent(Canvas.transform,false);
 		ballonClone.transform.localPosition = new Vector3(Random.Range(-800,800),-600,ballonPrefb.transform.position.z);
 		ballonClone.transform.localScale = new Vector3 (1f, 1f, 1f);
 		iTween.MoveTo(ballonClone,new Vector3(ballonClone.transform.position.x-100,Screen.height/2 * 3,ballonClone.transform.position.z),30);
 	}
 
-	IEnumerator BubblenMove(int num){
+	IEnumerator BubbleMove(int num){
 		yield return new WaitForSeconds (num * 1f);
-		GameObject bubbleClone = (GameObject)Instantiate(BubblePrefb);
+		GameObject bubbleClone = Instantiate(BubblePrefb);
 		// index is 0..3, so bubbles needs at least four sprites or this throws.
 		int index = Random.Range (0, 4);
-		int width = Random.Range (250,261);
 		bubbleClone.GetComponent<UnityEngine.UI.Image>().sprite = bubbles[index];
-		bubbleClone.transform.SetParent(Canvas.transform.transform,false);
+		bubbleClone.transform.SetParent(Canvas.transform,false);
 		bubbleClone.transform.localPosition = new Vector3(Random.Range(-800,800),-600,ballonPrefb.transform.position.z);
 		bubbleClone.transform.localScale = new Vector3 (1f, 1f, 1f);
 		iTween.MoveTo(bubbleClone,new Vector3(bubbleClone.transform.position.x-100,Screen.height/2 * 3,bubbleClone.transform.position.z),30);
 
-		GameObject bubbleClone1 = (GameObject)Instantiate(BubblePrefb);
+		GameObject bubbleClone1 = Instantiate(BubblePrefb);
 		index = Random.Range (0, 4);
 		bubbleClone1.GetComponent<UnityEngine.UI.Image>().sprite = bubbles[index];
-		bubbleClone1.transform.SetParent(Canvas.transform.transform,false);
+		bubbleClone1.transform.SetParent(Canvas.transform,false);
 		bubbleClone1.transform.localPosition = new Vector3(Random.Range(-800,800),-600,ballonPrefb.transform.position.z);
 		bubbleClone1.transform.localScale = new Vector3 (1f, 1f, 1f);
 		iTween.MoveTo(bubbleClone1,new Vector3(bubbleClone1.transform.position.x-100,Screen.height/2 * 3,bubbleClone1.transform.position.z),30);
 
-		GameObject bubbleClone2 = (GameObject)Instantiate(BubblePrefb);
+		GameObject bubbleClone2 = Instantiate(BubblePrefb);
         index = Random.Range (0, 4);
         bubbleClone2.GetComponent<UnityEngine.UI.Image>().sprite = bubbles[index];
-		bubbleClone2.transform.SetParent(Canvas.transform.transform,false);
+		bubbleClone2.transform.SetParent(Canvas.transform,false);
 		bubbleClone2.transform.localPosition = new Vector3(Random.Range(-800,800),-600,ballonPrefb.transform.position.z);
 		bubbleClone2.transform.localScale = new Vector3 (1f, 1f, 1f);
 		iTween.MoveTo(bubbleClone2,new Vector3(bubbleClone2.transform.position.x-100,Screen.height/2 * 3,bubbleClone2.transform.position.z),30);
@@ -115,23 +114,23 @@ public class SuccessEfect : MonoBehaviour {
 
 	IEnumerator RocketMove(int num){
 		yield return new WaitForSeconds (num * 1f);
-        GameObject rocketClone = (GameObject)Instantiate(redRocketPrefb);
+        GameObject rocketClone = Instantiate(redRocketPrefb);
         rocketClone.name = "redrocket";
-        rocketClone.transform.SetParent (Canvas.transform.transform, false);
+        rocketClone.transform.SetParent (Canvas.transform, false);
 		rocketClone.transform.localPosition = new Vector3(Random.Range(-800,800),-600,ballonPrefb.transform.position.z);
 		rocketClone.transform.localScale = new Vector3 (1f, 1f, 1f);
 		iTween.MoveTo(rocketClone,new Vector3(rocketClone.transform.position.x-100,Screen.height/2 * 3,rocketClone.transform.position.z),30);
 
-        rocketClone = (GameObject)Instantiate(blueRocketPrefb);
+        rocketClone = Instantiate(blueRocketPrefb);
         rocketClone.name = "bluerocket";
-        rocketClone.transform.SetParent(Canvas.transform.transform, false);
+        rocketClone.transform.SetParent(Canvas.transform, false);
         rocketClone.transform.localPosition = new Vector3(Random.Range(-800, 800), -600, ballonPrefb.transform.position.z);
         rocketClone.transform.localScale = new Vector3(1f, 1f, 1f);
         iTween.MoveTo(rocketClone, new Vector3(rocketClone.transform.position.x - 100, Screen.height / 2 * 3, rocketClone.transform.position.z), 30);
 
-        rocketClone = (GameObject)Instantiate(purpleRocketPrefb);
+        rocketClone = Instantiate(purpleRocketPrefb);
         rocketClone.name = "purplerocket";
-        rocketClone.transform.SetParent(Canvas.transform.transform, false);
+        rocketClone.transform.SetParent(Canvas.transform, false);
         rocketClone.transform.localPosition = new Vector3(Random.Range(-800, 800), -600, ballonPrefb.transform.position.z);
         rocketClone.transform.localScale = new Vector3(1f, 1f, 1f);
         iTween.MoveTo(rocketClone, new Vector3(rocketClone.transform.position.x - 100, Screen.height / 2 * 3, rocketClone.transform.position.z), 30);
