@@ -102,9 +102,7 @@ public class ChickGame : MonoBehaviour
                 ChickObj.transform.position = new Vector3(pos.x, pos.y + 20, 1);
                 count++;
 
-                float EggWidth = EggObj.transform.GetChild(0).gameObject.GetComponent<SpriteRenderer>().sprite.texture.width;
-
-                StartCoroutine("MoveLeft");
+                StartCoroutine("Hop");
             }
             lastTouchCount = Input.touchCount;
         }
@@ -115,7 +113,7 @@ public class ChickGame : MonoBehaviour
     /// The chick hops 150 up, right and down, each over 0.5 s, after a 0.3 s pause. From (x, y+20)
     /// it goes to (x, y+170), then (x+150, y+170), then (x+150, y+20), with z forced to 0.
     /// </summary>
-    IEnumerator MoveLeft()
+    IEnumerator Hop()
     {
         yield return new WaitForSeconds(0.3f);
         float width = 150;

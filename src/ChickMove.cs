@@ -5,7 +5,7 @@ public class ChickMove : MonoBehaviour
 {
 
     float timeSpace = 0;
-    bool flag = false;
+    bool isMoving = false;
 
     void Start()
     {
@@ -17,7 +17,7 @@ public class ChickMove : MonoBehaviour
     {
         timeSpace += Time.deltaTime;
         // Cheeps come every 2 s, only after Move and while the chick is at or right of "mark".
-        if (timeSpace < 2 || !flag || gameObject.transform.position.x < GameObject.Find("mark").transform.position.x)
+        if (timeSpace < 2 || !isMoving || gameObject.transform.position.x < GameObject.Find("mark").transform.position.x)
         {
             return;
         }
@@ -26,7 +26,7 @@ public class ChickMove : MonoBehaviour
     }
     public void Move()
     {
-        flag = true;
+        isMoving = true;
         // Starting at 2 makes the first cheep come at once.
         timeSpace = 2;
         Vector3 TargetPosition1 = new Vector3(gameObject.transform.position.x - 1920, gameObject.transform.position.y,0);
