@@ -72,7 +72,7 @@ public class Song
 	}
 	//字符串的形式
 	/// <param name="NoteString">note:second</param>
-	public void BuildSong(string NoteString ,float dt, int repeate=1)
+	public void BuildSong(string NoteString ,float dt, int repeat=1)
 	{
 		string[] notes = NoteString.Split(' ');
 		
@@ -89,35 +89,35 @@ public class Song
 				noteCount++;
 		}
 		
-		Notes =new int[noteCount*repeate];
-		Time4Note=new float[noteCount*repeate];
+		Notes =new int[noteCount*repeat];
+		Time4Note=new float[noteCount*repeat];
 
 		int Index=0;
-		// Unlike the array form, time keeps running across repeats, so a repeated song plays back
+		// Unlike the array form, time keeps running across repeats, so a repeatd song plays back
 		// to back.
 		float currentTime=0;
-		for(int r=0;r<repeate;r++)
+		for(int r=0;r<repeat;r++)
 		{
 			for(int i=0;i<notes.Length;i++)
 			{
 				if(notes[i].Length==0)
 					continue;
-				string []time = notes[i].Split(':');
+				string []parts = notes[i].Split(':');
 				
-				if(time.Length<1)
+				if(parts.Length<1)
 					continue;
-				string nodename;
+				string noteName;
 				string noteLength;
 				
-				nodename=time[0];
-				if(time.Length==1)
+				noteName=parts[0];
+				if(parts.Length==1)
 					noteLength="1";
 				else
-					noteLength=time[1];
+					noteLength=parts[1];
 				
-				if(nodename.Contains("_"))
+				if(noteName.Contains("_"))
 				{
-					string []splitnotes = nodename.Split('_');
+					string []splitnotes = noteName.Split('_');
 
 					// A pair ignores any ":" length; the first note is parsed from the whole token
 					// before the split.
@@ -135,7 +135,7 @@ public class Song
 
 				}else{
 				
-					int n=int.Parse(nodename);
+					int n=int.Parse(noteName);
 					
 					int beat = int.Parse(noteLength);
 					
