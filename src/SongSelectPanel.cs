@@ -28,7 +28,7 @@ public class SongSelectPanel : MonoBehaviour {
 	void Start () {
 
 		// On screens wider than about 17:9 the close button moves further right.
-		if((float)Screen.width/(float)Screen.height>1.8888888f){
+		if(Screen.width/(float)Screen.height>1.8888888f){
 			songPanelClose.localPosition=new Vector3(975,455,1);
 		}else{
 			songPanelClose.localPosition=new Vector3(800,455,1);
@@ -45,7 +45,7 @@ public class SongSelectPanel : MonoBehaviour {
 			
 			Song song=SongManager.Instance[i];
 			
-			GameObject newitem = GameObject.Instantiate(SongItem) as GameObject;
+			GameObject newitem = GameObject.Instantiate(SongItem);
 			newitem.transform.parent=SongItem.transform.parent;
 			newitem.name="songItem"+song.Name;
 			// Items run down columns of seven: song 8 (i 7) starts the second column at x
@@ -65,7 +65,7 @@ public class SongSelectPanel : MonoBehaviour {
 				show= song.Name.Substring(0,4)+"...";
 			}
 			
-			newitem.GetComponentInChildren<UnityEngine.UI.Text>().text=string.Empty+(i+1).ToString()+"."+show;
+			newitem.GetComponentInChildren<UnityEngine.UI.Text>().text=(i+1)+"."+show;
 			SongItemArray[i]=newitem;
 		}
 	}

@@ -50,7 +50,7 @@ public class SoundsGamePlay : MonoBehaviour {
 			iTween.ScaleTo(child.gameObject,new UnityEngine.Vector3(1,1,1),1.0f);
 		}
 		background.sprite=backgrounds[menu.SoundType];
-		if((float)Screen.width/(float)Screen.height>2.1f){
+		if(Screen.width/(float)Screen.height>2.1f){
 			GameObject.Find("Back").transform.localScale=new Vector3(0.9f,0.9f,0.9f);
 			GameObject.Find("BackMenu").transform.localScale=new Vector3(0.9f,0.9f,0.9f);
 			// All boards are adjusted, not only the active one, so switching later stays laid out.
@@ -70,7 +70,7 @@ public class SoundsGamePlay : MonoBehaviour {
 					go.transform.GetChild(0).Find("s15").transform.localPosition +=new Vector3(25,15,0);				
 				}
 			}
-		}else if((float)Screen.width/(float)Screen.height>1.89f)
+		}else if(Screen.width/(float)Screen.height>1.89f)
 		{
 			GameObject.Find("Back").transform.localScale=new Vector3(0.9f,0.9f,0.9f);
 			GameObject.Find("BackMenu").transform.localScale=new Vector3(0.9f,0.9f,0.9f);
