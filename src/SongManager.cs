@@ -93,7 +93,7 @@ public class Song
 		Time4Note=new float[noteCount*repeat];
 
 		int Index=0;
-		// Unlike the array form, time keeps running across repeats, so a repeatd song plays back
+		// Unlike the array form, time keeps running across repeats, so a repeated song plays back
 		// to back.
 		float currentTime=0;
 		for(int r=0;r<repeat;r++)
